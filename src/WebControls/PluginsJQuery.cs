@@ -9,7 +9,7 @@ using System.Web.UI.HtmlControls;
 
 namespace jQuery.WebControls
 {
-	internal class PluginsJQuery
+	public class PluginsJQuery
 	{
         /// <summary>
         /// Each name is also the script file name under ~/js and the resource key, so renaming a
@@ -19,6 +19,20 @@ namespace jQuery.WebControls
 
         private Hashtable activePlugins;
         private bool existeJsDir;
+        private static PluginsJQuery instancia;
+
+        /// <summary>
+        /// The one PluginsJQuery that all controls share, made on first use.
+        /// </summary>
+        public static PluginsJQuery getInstancia
+        {
+            get
+            {
+                if (instancia == null)
+                    instancia = new PluginsJQuery();
+                return instancia;
+            }
+        }
 
 
         public PluginsJQuery()

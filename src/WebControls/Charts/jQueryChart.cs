@@ -1,6 +1,4 @@
 using System.Web.UI;
-using jQuery.WebControls.Charts.Abstract;
-using jQuery.WebControls.Charts.Objects;
 
 namespace jQuery.WebControls.Charts
 {

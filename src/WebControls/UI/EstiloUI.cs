@@ -10,7 +10,7 @@ namespace jQuery.WebControls.UI
     /// Stylesheet for a jQuery UI theme chosen by DefaultStyle; the enum name is both the folder
     /// suffix and the resource name of the zipped theme.
     /// </summary>
-    internal class EstiloUI : Estilo
+    internal class EstiloUI : jQuery.WebControls.Estilo
     {
         private const string urlCss = "~/css/ui";
         private const string nombreCss = "jquery-ui-1.8.17.custom.css";

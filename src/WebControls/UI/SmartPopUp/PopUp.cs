@@ -66,7 +66,7 @@ namespace jQuery.WebControls.UI.SmartPopUp
                 jq.CheckPlugins(this.Page);
 
                 this.Style.Clear();
-                Estilo estilo = new EstiloUI(this.Page, CssPredefinido);
+                EstiloUI estilo = new EstiloUI(this.Page, (DefaultStyle)CssPredefinido);
                 estilo.ComprobarCSSenPagina();
             }
         }
@@ -96,10 +96,10 @@ namespace jQuery.WebControls.UI.SmartPopUp
                 {
                     if (Page != null)
                     {
-                        EstiloUI estilo = new EstiloUI(this.Page, CssPredefinido);
-                        estilo.QuitarCSSenPagina(CssPredefinido);
+                        EstiloUI estilo = new EstiloUI(this.Page, (DefaultStyle)CssPredefinido);
+                        estilo.QuitarCSSenPagina((DefaultStyle)CssPredefinido);
                         ViewState["css"] = value;
-                        estilo.EstiloPredefinido = CssPredefinido;
+                        estilo.EstiloPredefinido = (DefaultStyle)CssPredefinido;
                         estilo.ComprobarCSSenPagina();
                     }
                     else
