@@ -1,15 +1,84 @@
 <%@ Page Language="C#" %>
+<%@ Import Namespace="jQuery.WebControls.UI" %>
+<%@ Import Namespace="jQuery.WebControls.RocketDock" %>
+<script runat="server">
+    // The dock's icons and the chained effects are lists of the controls, filled here on every request.
+    protected void Page_Init(object sender, EventArgs e)
+    {
+        Icono home = new Icono { ID = "Home", ImageUrl = "~/images/red.png", ToolTip = "Home", AlternateText = "Home" };
+        home.Click += Home_Click;
+        Dock.Icons.Add(home);
+        Dock.Icons.Add(new Icono { ID = "Older", ImageUrl = "~/images/blue.png", ToolTip = "Older popup", AlternateText = "Older popup", PostBackUrl = "~/Smart.aspx" });
+
+        Effects.Controles.Add(new jQueryEffect { IdControl = "FxOne", Effect = Effect.Highlight });
+        Effects.Controles.Add(new jQueryEffect { IdControl = "FxTwo", Effect = Effect.Shake });
+        Effects.Controles.Add(new jQueryEffect { IdControl = "FxThree", Effect = Effect.Pulsate });
+    }
+
+    protected void Send_Click(object sender, EventArgs e)
+    {
+        Result.Text = string.Format("Coin={0} ({1}); Integer={2} ({3}); Date={4:yyyy-MM-dd}; Simple={5}; Range={6}-{7}",
+            CoinBox.Value, CoinBox.IsNull ? "empty" : "set", IntegerBox.Value, IntegerBox.IsNull ? "empty" : "set",
+            DateBox.Value, SimpleSlider.Value, RangeSlider.MinimumValue, RangeSlider.MaximumValue);
+    }
+
+    protected void ShowInformation_Click(object sender, EventArgs e) { Dialog.Show("Information", "Saved.", MessageType.Information); }
+    protected void ShowConfirm_Click(object sender, EventArgs e) { Dialog.Confirm("Confirm", "Delete it?", "Yes", "No"); }
+    protected void ShowPrompt_Click(object sender, EventArgs e) { Dialog.Show("Prompt", "Your name?", MessageType.Prompt); }
+    protected void Dialog_Click(object sender, EventArgs e) { Result.Text = "CallbackPrompt=" + Dialog.CallbackPrompt + "; ValuePrompt=" + Dialog.ValuePrompt; }
+    protected void Dialog_CloseDialog(object sender, EventArgs e) { Result.Text = "Dialog closed"; }
+    protected void Tabs_IndexChanged(Tab tab) { Result.Text = "Tab: " + tab.TabTitle; }
+    protected void Home_Click(object sender, ImageClickEventArgs e) { Result.Text = "Icon: Home"; }
+</script>
 <!DOCTYPE html>
 <html>
 <head runat="server">
+    <meta charset="utf-8" />
     <title>jQueryWebControls example</title>
 </head>
 <body>
     <form id="form1" runat="server">
-        <jq:jQueryScriptManager ID="Manager" runat="server" />
+        <jq:jQueryScriptManager ID="Manager" runat="server" AreaLocal="Spain" DecimalSeparator="," ThousandSeparator="." CoinSymbol="€" CssClassButtons="button" />
+        <jq:Preloader ID="Loader" runat="server" Text="Loading" />
         <h1>jQueryWebControls</h1>
-        <ui:DateTextBox ID="Date" runat="server" />
-        <ui:Slider ID="Simple" runat="server" Minimum="0" Maximum="100" Value="40" />
+        <p><asp:Label ID="Result" runat="server" /></p>
+
+        <h2>Numbers, dates and sliders</h2>
+        <p>Coin <jq:NumberTextBox ID="CoinBox" runat="server" NumericType="Coin" />
+           Integer <jq:NumberTextBox ID="IntegerBox" runat="server" NumericType="Integer" AllowNegatives="true" /></p>
+        <p>Date <ui:DateTextBox ID="DateBox" runat="server" /></p>
+        <ui:Slider ID="SimpleSlider" runat="server" Minimum="0" Maximum="100" Value="40" ShowLabel="true" LabelText="Value =" OnClientChange="sliderChanged" />
+        <ui:Slider ID="RangeSlider" runat="server" SliderType="Range" Minimum="0" Maximum="100" Value="20,80" ShowLabel="true" LabelText="Range =" />
+        <p id="SliderChange"></p>
+        <script type="text/javascript">function sliderChanged(event, ui) { $('#SliderChange').text('changed to ' + ui.value); }</script>
+        <asp:Button ID="Send" runat="server" Text="Send" CssClass="button" OnClick="Send_Click" />
+
+        <h2>Effects</h2>
+        <ui:ControlFx ID="Effects" runat="server" ConcatenarEffects="true" />
+        <div id="FxOne">First</div><div id="FxTwo">Second</div><div id="FxThree">Third</div>
+
+        <h2>Dialogs</h2>
+        <ui:PopUp ID="Dialog" runat="server" OnClick="Dialog_Click" OnCloseDialog="Dialog_CloseDialog" CloseOnEscape="true" />
+        <asp:Button ID="ShowInformation" runat="server" Text="Show" CssClass="button" OnClick="ShowInformation_Click" />
+        <asp:Button ID="ShowConfirm" runat="server" Text="Confirm" CssClass="button" OnClick="ShowConfirm_Click" />
+        <asp:Button ID="ShowPrompt" runat="server" Text="Prompt" CssClass="button" OnClick="ShowPrompt_Click" />
+        <ui:PopUpPanel ID="Panel" runat="server" MessageTitle="A panel" Modal="false" Width="300px">
+            <p>A panel shown as a dialog.</p>
+        </ui:PopUpPanel>
+
+        <h2>Tabs</h2>
+        <ui:TabControl ID="Tabs" runat="server" OnTabControlIndexChanged="Tabs_IndexChanged">
+            <ui:Tab ID="First" runat="server" TabTitle="First">The first tab.</ui:Tab>
+            <ui:Tab ID="Second" runat="server" TabTitle="Second">The second tab.</ui:Tab>
+            <ui:Tab ID="Third" runat="server" TabTitle="Third">The third tab.</ui:Tab>
+        </ui:TabControl>
+
+        <h2>Dock</h2>
+        <dock:RocketDockMenu ID="Dock" runat="server" />
+
+        <h2>Gallery</h2>
+        <gallery:iGalleryControl ID="Gallery" runat="server" ImageFolder="~/images" />
+        <p>Thumbnail: <img id="Thumb" src="thumb.axd?i=~/images/green.png&amp;w=40&amp;h=30" alt="thumbnail" /></p>
     </form>
 </body>
 </html>

@@ -159,9 +159,8 @@ namespace jQuery.WebControls.ImageGallery
 
             Controls.Add(container);
 
-            // The key is fixed, so with several galleries on a page only the first script is
-            // registered. The selector still targets just that gallery's div.
-            ClientScriptProxy.RegisterStartupScript(Page, GetType(), "setIGallery", getScript().InnerText, true);
+            // The key includes the gallery's client id, so each gallery on the page registers its own script.
+            ClientScriptProxy.RegisterStartupScript(Page, GetType(), "setIGallery" + IdGalleryControlClient, getScript().InnerText, true);
 
 
             

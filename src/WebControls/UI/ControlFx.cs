@@ -67,16 +67,14 @@ namespace jQuery.WebControls.UI
                         client_id = getClientId(Controles[i].IdControl);
                         effect.CallBackJavaScriptFunction = efecto_ultimo.JavaScriptFunction;
                         effect.AutoExecute = ((i == 0)? true : false) ;
+                        // The index in the key keeps each chained effect's script distinct.
                         if (i == 0)
                         {
-                            // All effects after the first share the empty key "" with the same
-                            // type, so once one is registered the rest are taken as duplicates and
-                            // not emitted.
-                            ClientScriptProxy.RegisterStartupScript(this, typeof(ControlFx), "", effect.ExecuteEffectsOnWindowLoad(client_id, client_id_transfer), true);
+                            ClientScriptProxy.RegisterStartupScript(this, typeof(ControlFx), String.Format("executeEffect{0}", i), effect.ExecuteEffectsOnWindowLoad(client_id, client_id_transfer), true);
                         }
                         else
                         {
-                            ClientScriptProxy.RegisterStartupScript(this, typeof(ControlFx), "", effect.ExecuteEffect(client_id, client_id_transfer), true);
+                            ClientScriptProxy.RegisterStartupScript(this, typeof(ControlFx), String.Format("executeEffect{0}", i), effect.ExecuteEffect(client_id, client_id_transfer), true);
                         }
                     }
 

@@ -272,6 +272,8 @@ namespace jQuery.WebControls.UI
             tScript += string.Format("min: {0},", this.Minimum);
             tScript += string.Format("max: {0},", this.Maximum);
             tScript += string.Format("step: {0},", this.Step);
+            if (ViewState["cc"] != null)
+                tScript += string.Format("change: {0},", ViewState["cc"]);
 
             if (this.SliderType == SliderType.Simple)
             {
@@ -304,7 +306,7 @@ namespace jQuery.WebControls.UI
             tScript += "});});";
 
 
-            ClientScriptProxy.Current.RegisterClientScriptBlock(this,this.GetType(), "sld1", tScript, true);
+            ClientScriptProxy.Current.RegisterClientScriptBlock(this,this.GetType(), "sld" + this.ClientID, tScript, true);
         }
 
         public override void RenderControl(HtmlTextWriter writer)
