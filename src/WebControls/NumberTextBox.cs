@@ -178,14 +178,15 @@ namespace jQuery.WebControls
             if (NumericType == jQuery.WebControls.NumericFormat.Integer)
             {
                 int numberInt = 0;
-                // TryParse uses the current thread culture, not the manager's decimal separator.
-                if (!int.TryParse(integerString, out numberInt))
+                // TryParse uses the current thread culture, not the manager's decimal separator. Empty
+                // text stays empty, so that Value gives "0" and IsNull is true.
+                if (integerString.Trim().Length > 0 && !int.TryParse(integerString, out numberInt))
                     integerString = "0";
             }
             else
             {
                 double numberDouble = 0;
-                if (!double.TryParse(integerString, out numberDouble))
+                if (integerString.Trim().Length > 0 && !double.TryParse(integerString, out numberDouble))
                     integerString = "0";
             }
              //creamos del texto del control

@@ -135,7 +135,7 @@ namespace jQuery.WebControls.UI
             // size get options, all others pass an empty object.
             HtmlGenericControl script = new HtmlGenericControl("script");
             script.Attributes.Add("type", "text/javascript");
-            script.InnerText = "function " + JavaScriptFunction + "(){ var selectedEffect = '" + EfectoFx.ToString().ToLower() +
+            script.InnerHtml = "function " + JavaScriptFunction + "(){ var selectedEffect = '" + EfectoFx.ToString().ToLower() +
                             "'; var options = {}; if(selectedEffect == 'scale'){ options = {percent: " + ScaleTo.ToString() +
                             "}; } else if(selectedEffect == 'transfer'){ options = { to: '#" + ClientIdToTransfer +
                             "', className: 'ui-effects-transfer' }; } else if(selectedEffect == 'size'){ options = { to: {width: " + SizeToWidth.ToString() +
@@ -147,7 +147,7 @@ namespace jQuery.WebControls.UI
             // browser reaches the script.
             if (autoEjecutar)
             {
-                script.InnerText += JavaScriptFunction + "();";
+                script.InnerHtml += JavaScriptFunction + "();";
             }
 
             return script;
@@ -157,7 +157,7 @@ namespace jQuery.WebControls.UI
         {
             HtmlGenericControl script = new HtmlGenericControl("script");
             script.Attributes.Add("type", "text/javascript");
-            script.InnerText = "function " + JavaScriptFunction + "(){ var selectedEffect = '" + EfectoFx.ToString().ToLower() +
+            script.InnerHtml = "function " + JavaScriptFunction + "(){ var selectedEffect = '" + EfectoFx.ToString().ToLower() +
                             "'; var options = {}; if(selectedEffect == 'scale'){ options = {percent: " + ScaleTo.ToString() +
                             "}; } else if(selectedEffect == 'transfer'){ options = { to: '#" + ClientIdToTransfer +
                             "', className: 'ui-effects-transfer' }; } else if(selectedEffect == 'size'){ options = { to: {width: " + SizeToWidth.ToString() +

@@ -434,7 +434,7 @@ namespace jQuery.WebControls.UI.SmartPopUp
             s += "}});}";
             s += "window.onload=" + fName + ";";
             hgc.Attributes.Add("type", "text/javascript");
-            hgc.InnerText = s;
+            hgc.InnerHtml = s;
 
             return hgc;
         }
