@@ -15,6 +15,12 @@
         Effects.Controles.Add(new jQueryEffect { IdControl = "FxThree", Effect = Effect.Pulsate });
     }
 
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (Request.QueryString["theme"] != null)
+            Manager.DefaultCssUI = (DefaultStyle)Enum.Parse(typeof(DefaultStyle), Request.QueryString["theme"]);
+    }
+
     protected void Send_Click(object sender, EventArgs e)
     {
         Result.Text = string.Format("Coin={0} ({1}); Integer={2} ({3}); Date={4:yyyy-MM-dd}; Simple={5}; Range={6}-{7}",
@@ -41,6 +47,8 @@
         <jq:jQueryScriptManager ID="Manager" runat="server" AreaLocal="Spain" DecimalSeparator="," ThousandSeparator="." CoinSymbol="€" CssClassButtons="button" />
         <jq:Preloader ID="Loader" runat="server" Text="Loading" />
         <h1>jQueryWebControls</h1>
+        <p>Theme: <a href="?theme=Lightness">Lightness</a> <a href="?theme=Darkness">Darkness</a> <a href="?theme=Smoothness">Smoothness</a>
+           <a href="?theme=BlueStart">BlueStart</a> <a href="?theme=Blitzer">Blitzer</a></p>
         <p><asp:Label ID="Result" runat="server" /></p>
 
         <h2>Numbers, dates and sliders</h2>
@@ -78,6 +86,7 @@
 
         <h2>Gallery</h2>
         <gallery:iGalleryControl ID="Gallery" runat="server" ImageFolder="~/images" />
+        <gallery:iGalleryControl ID="SmallGallery" runat="server" ImageFolder="~/images" ThumbnailHeight="36px" />
         <p>Thumbnail: <img id="Thumb" src="thumb.axd?i=~/images/green.png&amp;w=40&amp;h=30" alt="thumbnail" /></p>
     </form>
 </body>
