@@ -13,6 +13,8 @@
         Effects.Controles.Add(new jQueryEffect { IdControl = "FxOne", Effect = Effect.Highlight });
         Effects.Controles.Add(new jQueryEffect { IdControl = "FxTwo", Effect = Effect.Shake });
         Effects.Controles.Add(new jQueryEffect { IdControl = "FxThree", Effect = Effect.Pulsate });
+        MoreEffects.Controles.Add(new jQueryEffect { IdControl = "FxFour", Effect = Effect.Highlight });
+        MoreEffects.Controles.Add(new jQueryEffect { IdControl = "FxFive", Effect = Effect.Pulsate });
     }
 
     protected void Page_Load(object sender, EventArgs e)
@@ -23,9 +25,10 @@
 
     protected void Send_Click(object sender, EventArgs e)
     {
-        Result.Text = string.Format("Coin={0} ({1}); Integer={2} ({3}); Date={4:yyyy-MM-dd}; Simple={5}; Range={6}-{7}",
+        Result.Text = string.Format("Coin={0} ({1}); Integer={2} ({3}); Date={4:yyyy-MM-dd}; Simple={5}; Range={6}-{7}; Half={8}; HalfRange={9}-{10}",
             CoinBox.Value, CoinBox.IsNull ? "empty" : "set", IntegerBox.Value, IntegerBox.IsNull ? "empty" : "set",
-            DateBox.Value, SimpleSlider.Value, RangeSlider.MinimumValue, RangeSlider.MaximumValue);
+            DateBox.Value, SimpleSlider.Value, RangeSlider.MinimumValue, RangeSlider.MaximumValue,
+            HalfSlider.Value, HalfRangeSlider.MinimumValue, HalfRangeSlider.MaximumValue);
     }
 
     protected void ShowInformation_Click(object sender, EventArgs e) { Dialog.Show("Information", "Saved.", MessageType.Information); }
@@ -41,6 +44,7 @@
 <head runat="server">
     <meta charset="utf-8" />
     <title>jQueryWebControls example</title>
+    <script type="text/javascript">window.onload = function () { document.getElementById('OwnOnload').innerHTML = 'own onload ran'; };</script>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -54,9 +58,11 @@
         <h2>Numbers, dates and sliders</h2>
         <p>Coin <jq:NumberTextBox ID="CoinBox" runat="server" NumericType="Coin" />
            Integer <jq:NumberTextBox ID="IntegerBox" runat="server" NumericType="Integer" AllowNegatives="true" /></p>
-        <p>Date <ui:DateTextBox ID="DateBox" runat="server" /></p>
+        <p>Date <ui:DateTextBox ID="DateBox" runat="server" /> Two months <ui:DateTextBox ID="TwoMonthsBox" runat="server" NumberOfMonths="2" /></p>
         <ui:Slider ID="SimpleSlider" runat="server" Minimum="0" Maximum="100" Value="40" ShowLabel="true" LabelText="Value =" OnClientChange="sliderChanged" />
         <ui:Slider ID="RangeSlider" runat="server" SliderType="Range" Minimum="0" Maximum="100" Value="20,80" ShowLabel="true" LabelText="Range =" />
+        <ui:Slider ID="HalfSlider" runat="server" Minimum="0" Maximum="10" Step="0.5" Value="2.5" ShowLabel="true" LabelText="Half =" />
+        <ui:Slider ID="HalfRangeSlider" runat="server" SliderType="Range" Minimum="0" Maximum="10" Step="0.5" Value="2.5,7.5" ShowLabel="true" LabelText="Half range =" />
         <p id="SliderChange"></p>
         <script type="text/javascript">function sliderChanged(event, ui) { $('#SliderChange').text('changed to ' + ui.value); }</script>
         <asp:Button ID="Send" runat="server" Text="Send" CssClass="button" OnClick="Send_Click" />
@@ -64,6 +70,9 @@
         <h2>Effects</h2>
         <ui:ControlFx ID="Effects" runat="server" ConcatenarEffects="true" />
         <div id="FxOne">First</div><div id="FxTwo">Second</div><div id="FxThree">Third</div>
+        <ui:ControlFx ID="MoreEffects" runat="server" ConcatenarEffects="true" />
+        <div id="FxFour">Fourth</div><div id="FxFive">Fifth</div>
+        <p id="OwnOnload"></p>
 
         <h2>Dialogs</h2>
         <ui:PopUp ID="Dialog" runat="server" OnClick="Dialog_Click" OnCloseDialog="Dialog_CloseDialog" CloseOnEscape="true" />

@@ -73,12 +73,28 @@ namespace jQueryWebControls.Tests
         }
 
         [Fact]
+        public void NumberOfMonthsAloneGetsItsOwnDatepicker()
+        {
+            Assert.Contains("$('#TwoMonthsBox').datepicker({changeMonth:false, changeYear:false, numberOfMonths: 2});", host.Get(""));
+        }
+
+        [Fact]
         public void SliderValues()
         {
             string page = host.PostBack("Default.aspx", host.Get(""), Fields("SimpleSlider", "75", "RangeSlider", "10,60", "Send", "Send"));
             Assert.Contains("Simple=75; Range=10-60", ExampleHost.Result(page));
             Assert.Contains("value: 75,", page);
             Assert.Contains("values: [10,60],", page);
+        }
+
+        [Fact]
+        public void SliderDecimalsAreWrittenAndReadWithAPeriod()
+        {
+            Assert.Contains("$('#slider-HalfSlider').slider({range: false,min: 0,max: 10,step: 0.5,value: 2.5,", host.Get(""));
+            string page = host.PostBack("Default.aspx", host.Get(""), Fields("HalfSlider", "3.5", "HalfRangeSlider", "2.5,7", "Send", "Send"));
+            Assert.Contains("Half=3.5; HalfRange=2,5-7", ExampleHost.Result(page));
+            Assert.Contains("step: 0.5,values: [2.5,7],", page);
+            Assert.Contains("<label id=\"lbHalfRangeSlider\">Half range = 2.5 - 7</label>", page);
         }
 
         [Fact]
@@ -97,6 +113,20 @@ namespace jQueryWebControls.Tests
             Assert.Contains("function runEffectFxTwo(){ var selectedEffect = 'shake';", page);
             Assert.Contains("$('#FxTwo').effect(selectedEffect,options,'normal', runEffectFxThree);}", page);
             Assert.Contains("function runEffectFxThree(){ var selectedEffect = 'pulsate';", page);
+        }
+
+        [Fact]
+        public void ChainedEffectsRunAfterThePagesOwnOnload()
+        {
+            Assert.Contains("else {var prevOnLoadrunEffectFxOne=window.onload; window.onload=function(){prevOnLoadrunEffectFxOne();runEffectFxOne();};}", host.Get(""));
+        }
+
+        [Fact]
+        public void SecondChainedControlFxGetsItsScripts()
+        {
+            string page = host.Get("");
+            Assert.Contains("$('#FxFour').effect(selectedEffect,options,'normal', runEffectFxFive);}if(window.onload == null)", page);
+            Assert.Contains("function runEffectFxFive(){ var selectedEffect = 'pulsate';", page);
         }
 
         [Fact]

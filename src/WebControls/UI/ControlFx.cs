@@ -67,14 +67,14 @@ namespace jQuery.WebControls.UI
                         client_id = getClientId(Controles[i].IdControl);
                         effect.CallBackJavaScriptFunction = efecto_ultimo.JavaScriptFunction;
                         effect.AutoExecute = ((i == 0)? true : false) ;
-                        // The index in the key keeps each chained effect's script distinct.
+                        // The ClientID and index in the key keep each chained effect's script distinct.
                         if (i == 0)
                         {
-                            ClientScriptProxy.RegisterStartupScript(this, typeof(ControlFx), String.Format("executeEffect{0}", i), effect.ExecuteEffectsOnWindowLoad(client_id, client_id_transfer), true);
+                            ClientScriptProxy.RegisterStartupScript(this, typeof(ControlFx), String.Format("executeEffect{0}_{1}", ClientID, i), effect.ExecuteEffectsOnWindowLoad(client_id, client_id_transfer), true);
                         }
                         else
                         {
-                            ClientScriptProxy.RegisterStartupScript(this, typeof(ControlFx), String.Format("executeEffect{0}", i), effect.ExecuteEffect(client_id, client_id_transfer), true);
+                            ClientScriptProxy.RegisterStartupScript(this, typeof(ControlFx), String.Format("executeEffect{0}_{1}", ClientID, i), effect.ExecuteEffect(client_id, client_id_transfer), true);
                         }
                     }
 
@@ -84,9 +84,7 @@ namespace jQuery.WebControls.UI
                     else
                         client_id_transfer = "";
                     client_id = getClientId(effect.IdControl);
-                    // Uses a fixed key, so only one ControlFx per page can register its last
-                    // chained effect.
-                    ClientScriptProxy.RegisterClientScriptBlock(Page, GetType(), "executeEffect", effect.ExecuteEffect(client_id, client_id_transfer), true);
+                    ClientScriptProxy.RegisterClientScriptBlock(Page, GetType(), "executeEffect" + ClientID, effect.ExecuteEffect(client_id, client_id_transfer), true);
                 }
                 else
                 {
@@ -100,9 +98,8 @@ namespace jQuery.WebControls.UI
                             client_id_transfer = "";
 
                         client_id = getClientId(Controles[i].IdControl);
-                        // The index in the key keeps each independent effect's block distinct
-                        // within this control.
-                        ClientScriptProxy.RegisterClientScriptBlock(Page, GetType(), String.Format("executeEffect{0}", i), effect.ExecuteEffect(client_id, client_id_transfer), true);
+                        // The ClientID and index in the key keep each independent effect's block distinct.
+                        ClientScriptProxy.RegisterClientScriptBlock(Page, GetType(), String.Format("executeEffect{0}_{1}", ClientID, i), effect.ExecuteEffect(client_id, client_id_transfer), true);
                     }
                 }
             }
@@ -463,7 +460,8 @@ namespace jQuery.WebControls.UI
                        "} " +
                        "$('#" + ClientID + "')." + EffectType.ToString().ToLower() + "(selectedEffect,options,'" + Speed.ToString().ToLower() + "'" + (CallBackJavaScriptFunction != String.Empty ? ", " + CallBackJavaScriptFunction : "") + ");" +
                        "}"+
-                       "if(window.onload == null){window.onload=" + JavaScriptFunction + ";} else {window.onload+=" + JavaScriptFunction + ";}";
+                       "if(window.onload == null){window.onload=" + JavaScriptFunction + ";} else {var prevOnLoad" + JavaScriptFunction +
+                       "=window.onload; window.onload=function(){prevOnLoad" + JavaScriptFunction + "();" + JavaScriptFunction + "();};}";
 
            
 

@@ -274,11 +274,13 @@ namespace jQuery.WebControls.UI
             if (!ReadOnly && this.Enabled && this.EnabledDialog)
             {
                 // A per-control datepicker script is emitted only when a setting differs from the
-                // manager's page-wide values; otherwise the shared CSS class is relied on.
+                // manager's page-wide values or NumberOfMonths is not 1; otherwise the shared CSS
+                // class is relied on.
                 if ((jQueryManager.ChangeMonth != ChangeMonth 
                     || jQueryManager.ChangeYear != ChangeYear 
                     || jQueryManager.DatePickerShowAnimation != ShowAnimation 
-                    || jQueryManager.DatePickerStepMonths != StepMonths))
+                    || jQueryManager.DatePickerStepMonths != StepMonths
+                    || NumberOfMonths != "1"))
                 {
 
                     var AnimationShow = "";
@@ -296,8 +298,6 @@ namespace jQuery.WebControls.UI
                         AnimationShow = String.Format("{0}, stepMonths: {1}", AnimationShow, StepMonths);
                     }
 
-                    // NumberOfMonths alone does not trigger the per-control script; it only
-                    // applies when one of the four compared settings differs.
                     if (NumberOfMonths.ToString() != "1")
                     {
                         if (NumberOfMonths.IndexOf(",") > 0)

@@ -225,12 +225,12 @@ namespace jQuery.WebControls.UI
             {
                 if (Value.IndexOf(",") > -1)
                 {
-                    return Decimal.Parse(Value.Split(',')[0]);
+                    return Decimal.Parse(Value.Split(',')[0], CultureInfo.InvariantCulture);
                 }
                 else
                 {
                     decimal min = Convert.ToDecimal(0);
-                    Decimal.TryParse(Value, out min);
+                    Decimal.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out min);
                     return min;
                 }
             }
@@ -245,12 +245,12 @@ namespace jQuery.WebControls.UI
             {
                 if (Value.IndexOf(",") > -1)
                 {
-                    return Decimal.Parse(Value.Split(',')[1]);
+                    return Decimal.Parse(Value.Split(',')[1], CultureInfo.InvariantCulture);
                 }
                 else
                 {
                     decimal min = Convert.ToDecimal(0);
-                    Decimal.TryParse(Value, out min);
+                    Decimal.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out min);
                     return min;
                 }
             }
@@ -269,9 +269,9 @@ namespace jQuery.WebControls.UI
             tScript += "$('#slider-" + this.ClientID + "').slider({";
 
             tScript += string.Format("range: {0},", SliderType == SliderType.Simple ? "false" : "true");
-            tScript += string.Format("min: {0},", this.Minimum);
-            tScript += string.Format("max: {0},", this.Maximum);
-            tScript += string.Format("step: {0},", this.Step);
+            tScript += string.Format(CultureInfo.InvariantCulture, "min: {0},", this.Minimum);
+            tScript += string.Format(CultureInfo.InvariantCulture, "max: {0},", this.Maximum);
+            tScript += string.Format(CultureInfo.InvariantCulture, "step: {0},", this.Step);
             if (ViewState["cc"] != null)
                 tScript += string.Format("change: {0},", ViewState["cc"]);
 
@@ -291,7 +291,7 @@ namespace jQuery.WebControls.UI
             else
             {
                 //Ranges
-                tScript += string.Format("values: [{0},{1}],", this.MinimumValue, this.MaximumValue);
+                tScript += string.Format(CultureInfo.InvariantCulture, "values: [{0},{1}],", this.MinimumValue, this.MaximumValue);
                 tScript += "slide: function(event, ui){";
                 tScript += string.Format(" $(\"#{0}\").val(ui.values[0] + ',' + ui.values[1]);", this.ClientID);
 
@@ -323,7 +323,7 @@ namespace jQuery.WebControls.UI
                 }
                 else
                 {
-                    writer.WriteLine(string.Format("<div><label id=\"lb{0}\">{1} {2} - {3}</label></div>", this.ClientID, this.LabelText, this.MinimumValue, this.MaximumValue));
+                    writer.WriteLine(string.Format(CultureInfo.InvariantCulture, "<div><label id=\"lb{0}\">{1} {2} - {3}</label></div>", this.ClientID, this.LabelText, this.MinimumValue, this.MaximumValue));
                 }
             }
 
