@@ -90,8 +90,9 @@ namespace jQueryWebControls.Tests
         [Fact]
         public void SliderDecimalsAreWrittenAndReadWithAPeriod()
         {
-            Assert.Contains("$('#slider-HalfSlider').slider({range: false,min: 0,max: 10,step: 0.5,value: 2.5,", host.Get(""));
-            string page = host.PostBack("Default.aspx", host.Get(""), Fields("HalfSlider", "3.5", "HalfRangeSlider", "2.5,7", "Send", "Send"));
+            string first = host.Get("");
+            Assert.Contains("$('#slider-HalfSlider').slider({range: false,min: 0,max: 10,step: 0.5,value: 2.5,", first);
+            string page = host.PostBack("Default.aspx", first, Fields("HalfSlider", "3.5", "HalfRangeSlider", "2.5,7", "Send", "Send"));
             Assert.Contains("Half=3.5; HalfRange=2,5-7", ExampleHost.Result(page));
             Assert.Contains("step: 0.5,values: [2.5,7],", page);
             Assert.Contains("<label id=\"lbHalfRangeSlider\">Half range = 2.5 - 7</label>", page);
