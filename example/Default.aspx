@@ -15,6 +15,8 @@
         Effects.Controles.Add(new jQueryEffect { IdControl = "FxThree", Effect = Effect.Pulsate });
         MoreEffects.Controles.Add(new jQueryEffect { IdControl = "FxFour", Effect = Effect.Highlight });
         MoreEffects.Controles.Add(new jQueryEffect { IdControl = "FxFive", Effect = Effect.Pulsate });
+        OneEffect.Controles.Add(new jQueryEffect { IdControl = "FxSix", Effect = Effect.Drop, EffectType = EffectType.Show });
+        form1.Controls.Add(new SiteNote { Text = "A note of the site's own code." });
     }
 
     protected void Page_Load(object sender, EventArgs e)
@@ -31,7 +33,7 @@
             HalfSlider.Value, HalfRangeSlider.MinimumValue, HalfRangeSlider.MaximumValue);
     }
 
-    protected void ShowInformation_Click(object sender, EventArgs e) { Dialog.Show("Information", "Saved.", MessageType.Information); }
+    protected void ShowInformation_Click(object sender, EventArgs e) { Dialog.Show("Information", "Saved.", MessageType.Information); Notice.Show("Notice", "Also saved.", MessageType.Information); }
     protected void ShowConfirm_Click(object sender, EventArgs e) { Dialog.Confirm("Confirm", "Delete it?", "Yes", "No"); }
     protected void ShowPrompt_Click(object sender, EventArgs e) { Dialog.Show("Prompt", "Your name?", MessageType.Prompt); }
     protected void Dialog_Click(object sender, EventArgs e) { Result.Text = "CallbackPrompt=" + Dialog.CallbackPrompt + "; ValuePrompt=" + Dialog.ValuePrompt; }
@@ -48,7 +50,7 @@
 </head>
 <body>
     <form id="form1" runat="server">
-        <jq:jQueryScriptManager ID="Manager" runat="server" AreaLocal="Spain" DecimalSeparator="," ThousandSeparator="." CoinSymbol="€" CssClassButtons="button" />
+        <jq:jQueryScriptManager ID="Manager" runat="server" AreaLocal="Spain" DecimalSeparator="," ThousandSeparator="." CoinSymbol="€" CssClassButtons="button" DatePickerStepMonths="3" />
         <jq:Preloader ID="Loader" runat="server" Text="Loading" />
         <h1>jQueryWebControls</h1>
         <p>Theme: <a href="?theme=Lightness">Lightness</a> <a href="?theme=Darkness">Darkness</a> <a href="?theme=Smoothness">Smoothness</a>
@@ -59,7 +61,7 @@
         <p>Coin <jq:NumberTextBox ID="CoinBox" runat="server" NumericType="Coin" />
            Integer <jq:NumberTextBox ID="IntegerBox" runat="server" NumericType="Integer" AllowNegatives="true" /></p>
         <p>Date <ui:DateTextBox ID="DateBox" runat="server" /> Two months <ui:DateTextBox ID="TwoMonthsBox" runat="server" NumberOfMonths="2" /></p>
-        <ui:Slider ID="SimpleSlider" runat="server" Minimum="0" Maximum="100" Value="40" ShowLabel="true" LabelText="Value =" OnClientChange="sliderChanged" />
+        <ui:Slider ID="SimpleSlider" runat="server" Minimum="0" Maximum="100" Value="40" ShowLabel="true" LabelText="Today's value =" OnClientChange="sliderChanged" />
         <ui:Slider ID="RangeSlider" runat="server" SliderType="Range" Minimum="0" Maximum="100" Value="20,80" ShowLabel="true" LabelText="Range =" />
         <ui:Slider ID="HalfSlider" runat="server" Minimum="0" Maximum="10" Step="0.5" Value="2.5" ShowLabel="true" LabelText="Half =" />
         <ui:Slider ID="HalfRangeSlider" runat="server" SliderType="Range" Minimum="0" Maximum="10" Step="0.5" Value="2.5,7.5" ShowLabel="true" LabelText="Half range =" />
@@ -72,10 +74,13 @@
         <div id="FxOne">First</div><div id="FxTwo">Second</div><div id="FxThree">Third</div>
         <ui:ControlFx ID="MoreEffects" runat="server" ConcatenarEffects="true" />
         <div id="FxFour">Fourth</div><div id="FxFive">Fifth</div>
+        <ui:ControlFx ID="OneEffect" runat="server" ConcatenarEffects="true" />
+        <div id="FxSix" style="display:none">Sixth</div>
         <p id="OwnOnload"></p>
 
         <h2>Dialogs</h2>
         <ui:PopUp ID="Dialog" runat="server" OnClick="Dialog_Click" OnCloseDialog="Dialog_CloseDialog" CloseOnEscape="true" />
+        <ui:PopUp ID="Notice" runat="server" />
         <asp:Button ID="ShowInformation" runat="server" Text="Show" CssClass="button" OnClick="ShowInformation_Click" />
         <asp:Button ID="ShowConfirm" runat="server" Text="Confirm" CssClass="button" OnClick="ShowConfirm_Click" />
         <asp:Button ID="ShowPrompt" runat="server" Text="Prompt" CssClass="button" OnClick="ShowPrompt_Click" />
@@ -86,8 +91,9 @@
         <h2>Tabs</h2>
         <ui:TabControl ID="Tabs" runat="server" OnTabControlIndexChanged="Tabs_IndexChanged">
             <ui:Tab ID="First" runat="server" TabTitle="First">The first tab.</ui:Tab>
+            <ui:Tab ID="Hidden" runat="server" TabTitle="Hidden" Visible="false">A hidden tab.</ui:Tab>
             <ui:Tab ID="Second" runat="server" TabTitle="Second">The second tab.</ui:Tab>
-            <ui:Tab ID="Third" runat="server" TabTitle="Third">The third tab.</ui:Tab>
+            <ui:Tab ID="Third" runat="server" TabTitle="Third" Height="120px" ForeColor="Green">The third tab.</ui:Tab>
         </ui:TabControl>
 
         <h2>Dock</h2>

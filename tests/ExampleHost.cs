@@ -76,7 +76,7 @@ namespace jQueryWebControls.Tests
 
         public static string Result(string page)
         {
-            return Regex.Match(page, "<span id=\"Result\">(.*?)</span>").Groups[1].Value;
+            return Regex.Match(page, "<span id=\"(?:\\w+_)?Result\">(.*?)</span>").Groups[1].Value;
         }
 
         public void Dispose()

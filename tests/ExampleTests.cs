@@ -42,6 +42,7 @@ namespace jQueryWebControls.Tests
                 Assert.Contains(plugin, scripts);
             Assert.Contains(".ui-widget", host.Get("css/uiLightness/jquery-ui-1.8.17.custom.css"));
             Assert.Contains("#jquery-overlay", host.Get("css/iGalleryLightbox/jquery.lightbox-0.5.css"));
+            Assert.Contains("A note of the site's own code.", page);
         }
 
         [Fact]
@@ -69,13 +70,14 @@ namespace jQueryWebControls.Tests
         {
             string page = host.PostBack("Default.aspx", host.Get(""), Fields("DateBox", "15/12/2026", "Send", "Send"));
             Assert.Contains("Date=2026-12-15", ExampleHost.Result(page));
-            Assert.Contains("$('.DateTextBoxPicker').datepicker({stepMonths: 1", page);
+            Assert.Contains("$('.DateTextBoxPicker').datepicker({stepMonths: 3", page);
+            Assert.Contains("id=\"DateBox\" class=\"DateTextBoxPicker", page);
         }
 
         [Fact]
         public void NumberOfMonthsAloneGetsItsOwnDatepicker()
         {
-            Assert.Contains("$('#TwoMonthsBox').datepicker({changeMonth:false, changeYear:false, numberOfMonths: 2});", host.Get(""));
+            Assert.Contains("$('#TwoMonthsBox').datepicker({changeMonth:false, changeYear:false, stepMonths: 3, numberOfMonths: 2});", host.Get(""));
         }
 
         [Fact]
@@ -103,6 +105,7 @@ namespace jQueryWebControls.Tests
         {
             string page = host.Get("");
             Assert.Contains("$('#slider-SimpleSlider').slider({range: false,min: 0,max: 100,step: 1,change: sliderChanged,", page);
+            Assert.Contains("$(\"#lbSimpleSlider\").html('Today\\u0027s value = ' + ui.value);", page);
             Assert.Contains("$('#slider-RangeSlider').slider({range: true,min: 0,max: 100,step: 1,values: [20,80],", page);
         }
 
@@ -131,6 +134,14 @@ namespace jQueryWebControls.Tests
         }
 
         [Fact]
+        public void ChainOfOneEffectRunsOnLoad()
+        {
+            string page = host.Get("");
+            Assert.Contains("function runEffectFxSix(){ var selectedEffect = 'drop';", page);
+            Assert.Contains("$('#FxSix').show(selectedEffect,options,'normal');}if(window.onload == null){window.onload=runEffectFxSix;}", page);
+        }
+
+        [Fact]
         public void PopUpAnswersReachItsHandlers()
         {
             string prompt = host.PostBack("Default.aspx", host.Get(""), Fields("ShowPrompt", "Prompt"));
@@ -140,6 +151,8 @@ namespace jQueryWebControls.Tests
             Assert.Equal("CallbackPrompt=True; ValuePrompt=Ana", ExampleHost.Result(answer));
 
             string information = host.PostBack("Default.aspx", answer, Fields("ShowInformation", "Show"));
+            Assert.Contains("$('#mDialog').dialog({", information);
+            Assert.Contains("$('#mNotice').dialog({", information);
             string closed = host.PostBack("Default.aspx", information, Fields("__EVENTTARGET", "Dialog", "__EVENTARGUMENT", "esc;False;"));
             Assert.Equal("Dialog closed", ExampleHost.Result(closed));
         }
@@ -147,9 +160,11 @@ namespace jQueryWebControls.Tests
         [Fact]
         public void SelectedTabIsKeptAndItsTitleRaised()
         {
-            string page = host.PostBack("Default.aspx", host.Get(""), Fields("__EVENTTARGET", "Tabs", "mTabsSelectedIndex", "2"));
+            string page = host.PostBack("Default.aspx", host.Get(""), Fields("__EVENTTARGET", "Tabs", "mTabsSelectedIndex", "3"));
             Assert.Equal("Tab: Third", ExampleHost.Result(page));
             Assert.Contains("$('#mTabs').tabs({ heightStyle: 'auto', active:2,", page);
+            Assert.Contains("<div id='mTabs-tab-3' style='height: 110px;color: Green;'>", page);
+            Assert.Contains("$('#mTabs').tabs({ heightStyle: 'auto', active:2,", host.PostBack("Default.aspx", page, Fields("Send", "Send")));
         }
 
         [Fact]
@@ -184,6 +199,9 @@ namespace jQueryWebControls.Tests
             using (var image = Image.FromStream(new MemoryStream(data)))
                 Assert.Equal(new Size(40, 30), image.Size);
 
+            using (var image = Image.FromStream(host.Send("thumb.axd?i=~/images/green.png&w=1000&h=1000").Content.ReadAsStreamAsync().Result))
+                Assert.Equal(new Size(160, 120), image.Size);
+
             Assert.Equal(HttpStatusCode.NotFound, host.Send("thumb.axd?i=~/../package.json").StatusCode);
         }
 
@@ -205,9 +223,10 @@ namespace jQueryWebControls.Tests
             Assert.Contains("jQuery v1.9.1", host.Get("js/jquery_1_3_2_min.js"));
             Assert.Contains("jQuery UI - v1.10.3", host.Get("js/jquery_ui_1_7_2_custom_min.js"));
 
-            string asked = host.PostBack("Smart.aspx", page, Fields("Ask", "Ask"));
-            Assert.Contains("function MostrarmSmart(){$('#mSmart').dialog({modal: true,", asked);
-            string answered = host.PostBack("Smart.aspx", asked, Fields("__EVENTTARGET", "Smart", "__EVENTARGUMENT", "True;Luis"));
+            string asked = host.PostBack("Smart.aspx", page, Fields("ctl00$Main$Ask", "Ask"));
+            Assert.Contains("function Mostrarmctl00_Main_Smart(){$('#mctl00_Main_Smart').dialog({modal: true,", asked);
+            Assert.Contains("__doPostBack('ctl00$Main$Smart','True;' + $('#txtmctl00_Main_Smart').val() + '');", asked);
+            string answered = host.PostBack("Smart.aspx", asked, Fields("__EVENTTARGET", "ctl00$Main$Smart", "__EVENTARGUMENT", "True;Luis"));
             Assert.Equal("Respuesta=True; ValorIntroducido=Luis", ExampleHost.Result(answered));
         }
     }

@@ -152,6 +152,9 @@ namespace jQueryWebControls.Tests
             string onLoad = Render(efecto.EjecutarEfectoOnWindowLoad("ctl_Box", ""));
             Assert.DoesNotContain("}runEffectBox();", onLoad);
             Assert.Contains("var prevOnLoadrunEffectBox=window.onload; window.onload=function(){prevOnLoadrunEffectBox();runEffectBox();};", onLoad);
+
+            efecto.EfectoFx = Efectos.Drop;
+            Assert.Contains("var selectedEffect = 'drop';", Render(efecto.EjecutarEfecto("ctl_Box", "", false)));
         }
 
         static string Render(Control control)

@@ -14,6 +14,7 @@ namespace jQuery.WebControls
     internal abstract class Estilo
     {
         private Page pagina=null;
+        private static readonly object bloqueo = new object();
 
         /// <summary>
         /// Este constructor de la clase Estilo recibe la página en la que debe crear los estilos.
@@ -115,7 +116,9 @@ namespace jQuery.WebControls
         /// </summary>
         public void ComprobarCSSenPagina()
         {
-            this.ComprobarCSS();
+            // One request at a time unpacks a theme or the lightbox css, so another waits for the whole folder.
+            lock (bloqueo)
+                this.ComprobarCSS();
         }
 
         protected abstract void ComprobarCSS();

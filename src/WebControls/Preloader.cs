@@ -87,6 +87,7 @@ namespace jQuery.WebControls
 
         protected override void OnPreRender(EventArgs e)
         {
+            base.OnPreRender(e);
             //Preloader script
             if (Enabled && Visible)
             {
@@ -98,7 +99,7 @@ namespace jQuery.WebControls
                     Page.Header.Controls.Add(GetCssClasses());
                 }
                 //Script
-                ClientScriptProxy.RegisterStartupScript(this, GetType(), "PreloaderScript", "QueryLoader.init('" + this.Text + "');", true);
+                ClientScriptProxy.RegisterStartupScript(this, GetType(), "PreloaderScript", "QueryLoader.init('" + HttpUtility.JavaScriptStringEncode(this.Text) + "');", true);
             }
         }
 
@@ -133,9 +134,8 @@ namespace jQuery.WebControls
             // Only the numeric part of BarHeight is used and "px" is always appended, so "2em"
             // renders as "2px".
             Overlay.InnerText = Overlay.InnerText + ".QLoader { background-color: " + ColorTranslator.ToHtml(BarColor).ToString() + "; height: " + BarHeight.Value.ToString() + "px;}";
-            // Font size likewise takes only the numeric value with "px"; a named size such as
-            // "Large" has an empty unit and yields "0px".
-            Overlay.InnerText = Overlay.InnerText + ".QAmt { color:" + ColorTranslator.ToHtml(this.ForeColor).ToString() + "; font-family: " + Font.Name.ToString() + "; " + "font-size:" + Font.Size.Unit.Value.ToString() + "px; font-weight:" + (Font.Bold ? "bold" : "normal") + "; ";
+            // Font size is written with its unit, or as a named size such as "Large".
+            Overlay.InnerText = Overlay.InnerText + ".QAmt { color:" + ColorTranslator.ToHtml(this.ForeColor).ToString() + "; font-family: " + Font.Name.ToString() + "; " + "font-size:" + Font.Size.ToString() + "; font-weight:" + (Font.Bold ? "bold" : "normal") + "; ";
             Overlay.InnerText = Overlay.InnerText + "width:90%; margin:-60px 0 0 -50px;}";
             return Overlay;
         }

@@ -466,13 +466,13 @@ namespace jQuery.WebControls
         {
             // Image gallery, dock and UI controls are recognised by namespace, NumberTextBox and
             // Preloader by exact full name, so subclasses in other namespaces are not detected.
-            if (tipo.Namespace.Equals("jQuery.WebControls.ImageGallery"))
+            if (tipo.Namespace == "jQuery.WebControls.ImageGallery")
                 this.NeedSource[(int)Sources.lightbox] = true;
-            else if (tipo.Namespace.Equals("jQuery.WebControls.RocketDock"))
+            else if (tipo.Namespace == "jQuery.WebControls.RocketDock")
                 this.NeedSource[(int)Sources.rocketDock] = true;
             else if (tipo.FullName.Equals("jQuery.WebControls.NumberTextBox"))
                 this.NeedSource[(int)Sources.numberFormatter] = true;
-            else if (tipo.Namespace.Equals("jQuery.WebControls.UI"))
+            else if (tipo.Namespace == "jQuery.WebControls.UI")
             {
                 this.NeedSource[(int)Sources.jqueryUI] = true;
                 // A DateTextBox sets both flags, since it needs jQuery UI as well as the

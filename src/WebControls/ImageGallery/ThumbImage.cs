@@ -32,10 +32,10 @@ namespace jQuery.WebControls.ImageGallery
             if (!_path.StartsWith(_root, StringComparison.OrdinalIgnoreCase))
                 throw new HttpException(404, "Not found");
 
-            var _image = drawing.Image.FromFile(_path);
-            var _thumb = CreateThumbnail(_image, _width, _height);
-
-            _thumb.Save(context.Response.OutputStream, drawing.Imaging.ImageFormat.Jpeg);
+            // A thumbnail is never larger than its image, and both are released once written.
+            using (var _image = drawing.Image.FromFile(_path))
+            using (var _thumb = CreateThumbnail(_image, Math.Min(_width, _image.Width), Math.Min(_height, _image.Height)))
+                _thumb.Save(context.Response.OutputStream, drawing.Imaging.ImageFormat.Jpeg);
         }
 
         public bool IsReusable{get{return true;}}

@@ -24,7 +24,7 @@ namespace jQuery.WebControls.RocketDock
             if (this.HasEvents())
             {
                 PostBackOptions options1 = new PostBackOptions(this);
-                onClick = "javascript:" + this.Page.ClientScript.GetPostBackEventReference(options1);
+                onClick = "javascript:" + this.Page.ClientScript.GetPostBackEventReference(options1, true);
             }
             else if (base.PostBackUrl != string.Empty && base.PostBackUrl != "")
             {

@@ -129,6 +129,7 @@ namespace jQuery.WebControls.RocketDock
                     this.ViewState["prx"] = new Unit(50.0, UnitType.Pixel);
                 return (Unit)this.ViewState["prx"];
             }
+            set { this.ViewState["prx"] = value; }
         }
 
         [Category("Appearance"),

@@ -84,7 +84,8 @@ namespace jQuery.WebControls.UI
                     else
                         client_id_transfer = "";
                     client_id = getClientId(effect.IdControl);
-                    ClientScriptProxy.RegisterClientScriptBlock(Page, GetType(), "executeEffect" + ClientID, effect.ExecuteEffect(client_id, client_id_transfer), true);
+                    // A chain of one effect has no first effect to start it, so it starts itself after window load.
+                    ClientScriptProxy.RegisterClientScriptBlock(Page, GetType(), "executeEffect" + ClientID, Controles.Count == 1 ? effect.ExecuteEffectsOnWindowLoad(client_id, client_id_transfer) : effect.ExecuteEffect(client_id, client_id_transfer), true);
                 }
                 else
                 {
@@ -211,13 +212,13 @@ namespace jQuery.WebControls.UI
             if (control != null)
             {
                 // The match is on the type name text, so a type is accepted only if its full name
-                // contains "WebControl" or "HtmlControl"; anything else throws.
-                if (control.GetType().ToString().IndexOf("WebControl") >= 0)
+                // contains "WebControl" or "HtmlControl" and it is one; anything else throws.
+                if (control.GetType().ToString().IndexOf("WebControl") >= 0 && control is WebControl)
                 {
                     var webcontrol = control as WebControl;
                     return webcontrol.ClientID;
                 }
-                else if (control.GetType().ToString().IndexOf("HtmlControl") >= 0)
+                else if (control.GetType().ToString().IndexOf("HtmlControl") >= 0 && control is HtmlControl)
                 {
                     var htmlcontrol = control as HtmlControl;
                     return htmlcontrol.ClientID;

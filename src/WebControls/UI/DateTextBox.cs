@@ -67,7 +67,8 @@ namespace jQuery.WebControls.UI
             {
                 if (this.ViewState["sm"] == null)
                 {
-                    this.ViewState["sm"] = 1;
+                    // When unset, the step comes from the page's jQueryScriptManager, as ChangeYear does.
+                    this.ViewState["sm"] = jQueryManager.DatePickerStepMonths;
                 }
                 return Int32.Parse(this.ViewState["sm"].ToString());
             }
@@ -293,7 +294,8 @@ namespace jQuery.WebControls.UI
                         AnimationShow = String.Format(", showAnim:'{0}'", jQueryManager.DatePickerShowAnimation.ToString().ToLower());
                     }
 
-                    if (jQueryManager.DatePickerStepMonths != StepMonths)
+                    // The datepicker's own step is 1, so any other step is written, the manager's included.
+                    if (StepMonths != 1)
                     {
                         AnimationShow = String.Format("{0}, stepMonths: {1}", AnimationShow, StepMonths);
                     }

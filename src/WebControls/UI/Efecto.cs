@@ -24,7 +24,7 @@ namespace jQuery.WebControls.UI
         Blind,
         Bounce,
         Clip,
-        Drope,
+        Drop,
         Explode,
         Fold,
         Highlight,

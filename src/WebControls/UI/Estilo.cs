@@ -12,6 +12,7 @@ namespace jQuery.WebControls.UI
         private const string nombreCss = "jquery-ui-1.7.2.custom.css";
         private EstilosPredefinidos estilo;
         private System.Web.UI.Page pagina;
+        private static readonly object bloqueo = new object();
         /// <summary>
         /// Constructor del Theme
         /// </summary>
@@ -29,14 +30,21 @@ namespace jQuery.WebControls.UI
         /// </summary>
         public void ComprobarCSSenPagina()
         {
-            ComprobarCSS();
+            // One request at a time unpacks a theme, so another waits for the whole folder.
+            lock (bloqueo)
+                ComprobarCSS();
         }
 
         public void QuitarCSSenPagina()
         {
             if (CheckCssHeader(Pagina.ResolveClientUrl(UrlArchivoCss)))
             {
-                Pagina.Header.Controls.Remove(this.getCssHeader(Pagina.ResolveClientUrl(UrlArchivoCss)));
+                for (int i = Pagina.Header.Controls.Count - 1; i >= 0; i--)
+                {
+                    System.Web.UI.HtmlControls.HtmlGenericControl link = Pagina.Header.Controls[i] as System.Web.UI.HtmlControls.HtmlGenericControl;
+                    if (link != null && link.TagName == "link" && link.Attributes["href"] == Pagina.ResolveClientUrl(UrlArchivoCss))
+                        Pagina.Header.Controls.RemoveAt(i);
+                }
             }
         }
 
@@ -133,7 +141,11 @@ namespace jQuery.WebControls.UI
 
         private System.Web.UI.Control getCssHeader(string src) 
         {
-            System.Web.UI.LiteralControl cssControl2 = new System.Web.UI.LiteralControl("<link rel='stylesheet' rev='stylesheet' href='" + src + "' />");
+            // A link element, which CheckCssHeader recognises.
+            System.Web.UI.HtmlControls.HtmlGenericControl cssControl2 = new System.Web.UI.HtmlControls.HtmlGenericControl("link");
+            cssControl2.Attributes.Add("rel", "stylesheet");
+            cssControl2.Attributes.Add("rev", "stylesheet");
+            cssControl2.Attributes.Add("href", src);
          
             return cssControl2;
 

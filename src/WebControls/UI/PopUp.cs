@@ -458,10 +458,10 @@ namespace jQuery.WebControls.UI
             }
 
 
-            jShowQuestion += "buttons: {'" + AcceptText + "': function() { 	$(this).dialog('close');   $('#hdd" + IdSmartPopUpClient + "').val('OK');  " +  cPostBack.Replace("'sustituir'","'btn;" + true + ";' + " + vPrompt) + "}";
+            jShowQuestion += "buttons: {'" + HttpUtility.JavaScriptStringEncode(AcceptText) + "': function() { 	$(this).dialog('close');   $('#hdd" + IdSmartPopUpClient + "').val('OK');  " +  cPostBack.Replace("'sustituir'","'btn;" + true + ";' + " + vPrompt) + "}";
             if (this.MessageType == jQuery.WebControls.UI.MessageType.Confirm || this.MessageType == jQuery.WebControls.UI.MessageType.Prompt)
             {
-                jShowQuestion += ", '" + CancelText + "': function() { 	$(this).dialog('close');   $('#hdd" + IdSmartPopUpClient + "').val('KO');  " + cPostBack.Replace("'sustituir'","'btn;" + false + ";' + " + vPrompt) + "} ";
+                jShowQuestion += ", '" + HttpUtility.JavaScriptStringEncode(CancelText) + "': function() { 	$(this).dialog('close');   $('#hdd" + IdSmartPopUpClient + "').val('KO');  " + cPostBack.Replace("'sustituir'","'btn;" + false + ";' + " + vPrompt) + "} ";
             }
             jShowQuestion += "}});";
 
@@ -479,7 +479,7 @@ namespace jQuery.WebControls.UI
         /// </summary>
         public void Show()
         {
-            ClientScriptProxy.RegisterStartupScript(this.Page, this.GetType(), "showPop", Script(), true);
+            ClientScriptProxy.RegisterStartupScript(this.Page, this.GetType(), "showPop" + this.ClientID, Script(), true);
 
             ShowPopUp = true;
         }
@@ -568,10 +568,10 @@ namespace jQuery.WebControls.UI
             string css_attrib = "";
 
             if (!Height.IsEmpty)
-               css_attrib += string.Format("height: {0},",  this.Height.Value.ToString());
+               css_attrib += string.Format("height: {0},",  this.Height.Type == UnitType.Percentage ? "$(window).height() * " + this.Height.Value + " / 100" : this.Height.Value.ToString());
 
             if (!Width.IsEmpty)
-                css_attrib += string.Format("width: {0},", this.Width.Value.ToString());
+                css_attrib += string.Format("width: {0},", this.Width.Type == UnitType.Percentage ? "$(window).width() * " + this.Width.Value + " / 100" : this.Width.Value.ToString());
             
 
 

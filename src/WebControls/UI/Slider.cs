@@ -283,7 +283,7 @@ namespace jQuery.WebControls.UI
                 tScript += string.Format(" $(\"#{0}\").val(ui.value);", this.ClientID);
 
                 if(this.ShowLabel){
-                tScript += string.Format(" $(\"#lb{0}\").html('{1} ' + ui.value);", this.ClientID,this.LabelText);
+                tScript += string.Format(" $(\"#lb{0}\").html('{1} ' + ui.value);", this.ClientID, HttpUtility.JavaScriptStringEncode(this.LabelText));
                 }
 
                 tScript += "}";
@@ -297,7 +297,7 @@ namespace jQuery.WebControls.UI
 
                 if (this.ShowLabel)
                 {
-                    tScript += string.Format(" $(\"#lb{0}\").html('{1} ' + ui.values[0] + ' - ' + ui.values[1]);", this.ClientID, this.LabelText);
+                    tScript += string.Format(" $(\"#lb{0}\").html('{1} ' + ui.values[0] + ' - ' + ui.values[1]);", this.ClientID, HttpUtility.JavaScriptStringEncode(this.LabelText));
                 }
 
                 tScript += "}";

@@ -264,7 +264,7 @@ namespace jQuery.WebControls.UI
             }
             set
             {
-                HeightStyle = HeightStyles.auto;                
+                HeightStyle = value ? HeightStyles.auto : HeightStyles.content;
                 vAutoHeight = value;
             }
         }
@@ -336,7 +336,7 @@ namespace jQuery.WebControls.UI
 
         protected override void Render(HtmlTextWriter writer)
         {
-            writer.Write("<input type='hidden' id='" + idSelectedIndexHidden + "' name='" + idSelectedIndexHidden + "' value='" + SelectedIndex.ToString() + "' />");
+            writer.Write("<input type='hidden' id='" + idSelectedIndexHidden + "' name='" + idSelectedIndexHidden + "' value='" + (Page.Request.Form[idSelectedIndexHidden] != null ? Int16.Parse(Page.Request.Form[idSelectedIndexHidden]) : SelectedIndex).ToString() + "' />");
             switch (RenderMode)
             {
                 case TabRenderMode.Tabs:
@@ -423,21 +423,21 @@ namespace jQuery.WebControls.UI
             string _style = "";
 
             if (!tab.Height.IsEmpty)
-                _style += (string.Format("height: {0}{1};", new object[] { base.Height.Value - 10, base.Height.Type.ToString() }));
-            if (!Width.IsEmpty)
-                _style += (string.Format("width: {0}{1};", new object[] { this.Width.Value - 10.0, this.Width.Type.ToString() }));
+                _style += (string.Format("height: {0};", new object[] { new web.Unit(tab.Height.Value - 10, tab.Height.Type) }));
+            if (!tab.Width.IsEmpty)
+                _style += (string.Format("width: {0};", new object[] { new web.Unit(tab.Width.Value - 10.0, tab.Width.Type) }));
 
             if(!tab.Font.Size.IsEmpty)
-                _style += string.Format("font-size: {0};", Font.Size.ToString());
+                _style += string.Format("font-size: {0};", tab.Font.Size.ToString());
             
-            if (Font.Bold.Equals(true))
+            if (tab.Font.Bold.Equals(true))
                 _style += string.Format("font-weight: bold;");
 
             if (tab.Font.Italic.Equals(true))
                 _style += string.Format("font-style: italic;");
 
             if (!tab.ForeColor.IsEmpty)
-                _style += string.Format("color: {0};", System.Drawing.ColorTranslator.ToHtml(ForeColor));
+                _style += string.Format("color: {0};", System.Drawing.ColorTranslator.ToHtml(tab.ForeColor));
 
             return _style;
         }
@@ -466,7 +466,7 @@ namespace jQuery.WebControls.UI
         public void RaisePostBackEvent(string eventArgument)
         {
             if (TabControlIndexChanged != null)
-            { TabControlIndexChanged(Tabs[SelectedIndex]); }
+            { TabControlIndexChanged(Tabs[Int16.Parse(Page.Request.Form[idSelectedIndexHidden])]); }
         }
         #endregion
 

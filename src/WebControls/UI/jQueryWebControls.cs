@@ -51,7 +51,7 @@ namespace jQuery.WebControls.UI
         Blind,
         Bounce,
         Clip,
-        Drope,
+        Drop,
         Explode,
         Fold,
         Highlight,

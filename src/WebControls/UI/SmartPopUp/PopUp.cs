@@ -422,14 +422,14 @@ namespace jQuery.WebControls.UI.SmartPopUp
             string val = TipoMensaje == MessageType.Entrada ? ";' + $('#txt" + IdSmartPopUpClient + "').val() + '" : "";
             string s = "function " + fName + "(){$('#" + IdSmartPopUpClient +
                "').dialog({modal: " + (TipoMensaje == MessageType.Confirmacion || TipoMensaje == MessageType.Entrada ? "true" : "false")
-               + ",width: " + Width.Value.ToString() + ",resizable: "
-               + (Redimensionable ? "true" : "false") + ",buttons: {'" + TextoBoton_OK + "': function() { \t$(this).dialog('close');    " +
-               "$('#hdd" + IdSmartPopUpClient + "').val('OK');   __doPostBack('" + this.ID+"','"+ true.ToString() + val + "');"+
+               + ",width: " + (Width.Type == UnitType.Percentage ? "$(window).width() * " + Width.Value + " / 100" : Width.Value.ToString()) + ",resizable: "
+               + (Redimensionable ? "true" : "false") + ",buttons: {'" + HttpUtility.JavaScriptStringEncode(TextoBoton_OK) + "': function() { \t$(this).dialog('close');    " +
+               "$('#hdd" + IdSmartPopUpClient + "').val('OK');   __doPostBack('" + this.UniqueID+"','"+ true.ToString() + val + "');"+
                "}";
 
             if(TipoMensaje == MessageType.Confirmacion || TipoMensaje == MessageType.Entrada)
-                s += ", '" + TextoBoton_Cancelar + "': function() { \t$(this).dialog('close');    " +
-                    "$('#hdd" + IdSmartPopUpClient + "').val('KO');   __doPostBack('" + this.ID + "','" + false.ToString() + val + "');} ";
+                s += ", '" + HttpUtility.JavaScriptStringEncode(TextoBoton_Cancelar) + "': function() { \t$(this).dialog('close');    " +
+                    "$('#hdd" + IdSmartPopUpClient + "').val('KO');   __doPostBack('" + this.UniqueID + "','" + false.ToString() + val + "');} ";
 
             s += "}});}";
             s += "window.onload=" + fName + ";";
@@ -527,9 +527,9 @@ namespace jQuery.WebControls.UI.SmartPopUp
         {
             string s = "";
             if (!Height.IsEmpty)
-                s += string.Format("height: {0}{1};", Height.Value-10, Height.Type.ToString());
+                s += string.Format("height: {0};", new Unit(Height.Value-10, Height.Type));
             if (!Width.IsEmpty)
-                s += string.Format("width: {0}{1};", Width.Value-10, Width.Type.ToString());
+                s += string.Format("width: {0};", new Unit(Width.Value-10, Width.Type));
             if (!Font.Size.IsEmpty)
                 s += string.Format("font-size: {0};", Font.Size.ToString());
             if (Font.Bold.Equals(true))

@@ -250,6 +250,20 @@ namespace jQuery.WebControls.UI.TabControl
             }
         }
         /// <summary>
+        /// indice de la pestaña seleccionada entre las visibles, que son las que cuenta el cliente
+        /// </summary>
+        private short SelectedIndexCliente
+        {
+            get
+            {
+                short indice = SelectedIndex;
+                for (int i = 0; i < SelectedIndex && i < Tabs.Count; i++)
+                    if (!Tabs[i].Visible)
+                        indice--;
+                return indice;
+            }
+        }
+        /// <summary>
         /// id del campo que contiene el indice de la pestaña o acordeon seleccionado en cliente
         /// </summary>
         private string idSelectedIndexHidden
@@ -282,12 +296,12 @@ namespace jQuery.WebControls.UI.TabControl
         private HtmlGenericControl ScriptAcordeon()
         {
             HtmlGenericControl hgc = new HtmlGenericControl("script");
-            string s = "$('#" + IdTabControlClient + "').accordion({ header: 'h3', active: " + SelectedIndex.ToString() + ", " +
+            string s = "$('#" + IdTabControlClient + "').accordion({ header: 'h3', active: " + SelectedIndexCliente.ToString() + ", " +
                 (EfectoAnimacionAccordeon != AnimacionAcordeon.Ninguna ? "animated: '" + EfectoAnimacionAccordeon.ToString().ToLower() + "'" : "") + " " +
                 " });";
 
             hgc.Attributes.Add("type", "text/javascript");
-            hgc.InnerText = s;
+            hgc.InnerHtml = s;
 
             return hgc;
         }
@@ -298,12 +312,12 @@ namespace jQuery.WebControls.UI.TabControl
         private HtmlGenericControl ScriptPestanias()
         {
             HtmlGenericControl hgc = new HtmlGenericControl("script");
-            string s = "$('#" + IdTabControlClient + "').tabs({selected:" + SelectedIndex.ToString() +
-                (EfectoAnimacionPestanias != AnimacionPestanias.Ninguna ? ", fx: { opacity: '" + EfectoAnimacionPestanias.ToString().ToLower() + "' }" : "") +
+            string s = "$('#" + IdTabControlClient + "').tabs({selected:" + SelectedIndexCliente.ToString() +
+                (EfectoAnimacionPestanias != AnimacionPestanias.Ninguna ? ", fx: { opacity: 'toggle', duration: '" + EfectoAnimacionPestanias.ToString().ToLower() + "' }" : "") +
                 " });";
 
             hgc.Attributes.Add("type", "text/javascript");
-            hgc.InnerText = s;
+            hgc.InnerHtml = s;
 
             return hgc;
         }
@@ -469,17 +483,17 @@ namespace jQuery.WebControls.UI.TabControl
         {
             string s = "";
             if (!tab.Height.IsEmpty)
-                s += string.Format("height: {0}{1};", Height.Value - 10, Height.Type.ToString());
-            if (!Width.IsEmpty)
-                s += string.Format("width: {0}{1};", Width.Value - 10, Width.Type.ToString());
+                s += string.Format("height: {0};", new Unit(tab.Height.Value - 10, tab.Height.Type));
+            if (!tab.Width.IsEmpty)
+                s += string.Format("width: {0};", new Unit(tab.Width.Value - 10, tab.Width.Type));
             if (!tab.Font.Size.IsEmpty)
-                s += string.Format("font-size: {0};", Font.Size.ToString());
-            if (Font.Bold.Equals(true))
+                s += string.Format("font-size: {0};", tab.Font.Size.ToString());
+            if (tab.Font.Bold.Equals(true))
                 s += string.Format("font-weight: bold;");
             if (tab.Font.Italic.Equals(true))
                 s += string.Format("font-style: italic;");
             if (!tab.ForeColor.IsEmpty)
-                s += string.Format("color: {0};", System.Drawing.ColorTranslator.ToHtml(ForeColor));
+                s += string.Format("color: {0};", System.Drawing.ColorTranslator.ToHtml(tab.ForeColor));
 
             return s;
         }
