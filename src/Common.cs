@@ -1,5 +1,6 @@
 using System;
 using System.Web.UI;
+using System.Web.UI.WebControls;
 using jQuery.WebControls;
 
 namespace jQuery
@@ -32,6 +33,14 @@ namespace jQuery
         {
             if (Get_jQueryScriptManager(page) == null)
                 throw new Exception("The page needs a jQueryScriptManager control to use the controls of jQuery.WebControls");
+        }
+
+        /// <summary>
+        /// Script of a jQuery UI dialog's width or height: a percentage is of the window, any other unit its number.
+        /// </summary>
+        public string DialogSize(Unit size, string dimension)
+        {
+            return size.Type == UnitType.Percentage ? "$(window)." + dimension + "() * " + size.Value + " / 100" : size.Value.ToString();
         }
 
         private jQueryScriptManager Find(Control control)

@@ -37,12 +37,13 @@ namespace jQuery.WebControls.UI
 
         public void QuitarCSSenPagina()
         {
-            if (CheckCssHeader(Pagina.ResolveClientUrl(UrlArchivoCss)))
+            string src = Pagina.ResolveClientUrl(UrlArchivoCss);
+            if (CheckCssHeader(src))
             {
                 for (int i = Pagina.Header.Controls.Count - 1; i >= 0; i--)
                 {
                     System.Web.UI.HtmlControls.HtmlGenericControl link = Pagina.Header.Controls[i] as System.Web.UI.HtmlControls.HtmlGenericControl;
-                    if (link != null && link.TagName == "link" && link.Attributes["href"] == Pagina.ResolveClientUrl(UrlArchivoCss))
+                    if (link != null && link.TagName == "link" && link.Attributes["href"] == src)
                         Pagina.Header.Controls.RemoveAt(i);
                 }
             }

@@ -568,10 +568,10 @@ namespace jQuery.WebControls.UI
             string css_attrib = "";
 
             if (!Height.IsEmpty)
-               css_attrib += string.Format("height: {0},",  this.Height.Type == UnitType.Percentage ? "$(window).height() * " + this.Height.Value + " / 100" : this.Height.Value.ToString());
+               css_attrib += string.Format("height: {0},",  Common.Instance.DialogSize(this.Height, "height"));
 
             if (!Width.IsEmpty)
-                css_attrib += string.Format("width: {0},", this.Width.Type == UnitType.Percentage ? "$(window).width() * " + this.Width.Value + " / 100" : this.Width.Value.ToString());
+                css_attrib += string.Format("width: {0},", Common.Instance.DialogSize(this.Width, "width"));
             
 
 

@@ -250,7 +250,7 @@ namespace jQuery.WebControls.UI
 
             script += ", modal:" + Modal.ToString().ToLower();
             // A percentage is of the window; any other unit is sent as its number, which the dialog takes as pixels.
-            script += ", width: " + (Width.Type == UnitType.Percentage ? "$(window).width() * " + Width.Value + " / 100" : Width.Value.ToString());
+            script += ", width: " + Common.Instance.DialogSize(Width, "width");
             script += ", resizable: " + Resizable.ToString().ToLower() + "}); ";
 
             //si es modal aplico el overlay a los controles posteriores a mi div con los datos del popup.
@@ -272,9 +272,9 @@ namespace jQuery.WebControls.UI
             String style = "";
 
             if (!this.Height.IsEmpty)
-                style += String.Format(",height: {0}", this.Height.Type == UnitType.Percentage ? "$(window).height() * " + this.Height.Value + " / 100" : this.Height.Value.ToString());
+                style += String.Format(",height: {0}", Common.Instance.DialogSize(this.Height, "height"));
             if (!this.Width.IsEmpty)
-                style += String.Format(",width: {0}", Width.Type == UnitType.Percentage ? "$(window).width() * " + Width.Value + " / 100" : Width.Value.ToString());
+                style += String.Format(",width: {0}", Common.Instance.DialogSize(Width, "width"));
 
             return !String.IsNullOrEmpty(style) ? style : String.Empty;
         }

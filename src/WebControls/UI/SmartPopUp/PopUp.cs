@@ -422,7 +422,7 @@ namespace jQuery.WebControls.UI.SmartPopUp
             string val = TipoMensaje == MessageType.Entrada ? ";' + $('#txt" + IdSmartPopUpClient + "').val() + '" : "";
             string s = "function " + fName + "(){$('#" + IdSmartPopUpClient +
                "').dialog({modal: " + (TipoMensaje == MessageType.Confirmacion || TipoMensaje == MessageType.Entrada ? "true" : "false")
-               + ",width: " + (Width.Type == UnitType.Percentage ? "$(window).width() * " + Width.Value + " / 100" : Width.Value.ToString()) + ",resizable: "
+               + ",width: " + Common.Instance.DialogSize(Width, "width") + ",resizable: "
                + (Redimensionable ? "true" : "false") + ",buttons: {'" + HttpUtility.JavaScriptStringEncode(TextoBoton_OK) + "': function() { \t$(this).dialog('close');    " +
                "$('#hdd" + IdSmartPopUpClient + "').val('OK');   __doPostBack('" + this.UniqueID+"','"+ true.ToString() + val + "');"+
                "}";

@@ -256,8 +256,8 @@ namespace jQuery.WebControls.UI.TabControl
         {
             get
             {
-                short indice = SelectedIndex;
-                for (int i = 0; i < SelectedIndex && i < Tabs.Count; i++)
+                short seleccionado = SelectedIndex, indice = seleccionado;
+                for (int i = 0; i < seleccionado && i < Tabs.Count; i++)
                     if (!Tabs[i].Visible)
                         indice--;
                 return indice;
